@@ -50,8 +50,8 @@ namespace ZalriLio.Versioning.Client.VsShell.Ssms.State
             // Both candidates are siblings of the assembly folder; "State" is checked first and
             // wins if both contain the tool.
             var stateDirectory = pathCombiner.GetFullPath(pathCombiner.Combine(assemblyDirectory, "..", "State"));
-            var legacyKeyIdentifierDirectory = pathCombiner.GetFullPath(pathCombiner.Combine(assemblyDirectory, "..", "SqlChangeAutomationState"));
-            var rgModelExePath = _fileLocator.Locate(RgModelExe, stateDirectory, legacyKeyIdentifierDirectory);
+            var legacyStateDirectory = pathCombiner.GetFullPath(pathCombiner.Combine(assemblyDirectory, "..", "SqlChangeAutomationState"));
+            var rgModelExePath = _fileLocator.Locate(RgModelExe, stateDirectory, legacyStateDirectory);
             return rgModelExePath;
         }
     }
