@@ -51,8 +51,7 @@ namespace ZalriLio.Versioning.Client.VsShell.Ssms.State
             // wins if both contain the tool.
             var stateDirectory = pathCombiner.GetFullPath(pathCombiner.Combine(assemblyDirectory, "..", "State"));
             var legacyStateDirectory = pathCombiner.GetFullPath(pathCombiner.Combine(assemblyDirectory, "..", "SqlChangeAutomationState"));
-            var rgModelExePath = _fileLocator.Locate(RgModelExe, stateDirectory, legacyStateDirectory);
-            return rgModelExePath;
+            return _fileLocator.Locate(RgModelExe, stateDirectory, legacyStateDirectory);
         }
     }
 }
